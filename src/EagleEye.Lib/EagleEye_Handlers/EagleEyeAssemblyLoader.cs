@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Reflection;
+
+namespace Telbeno.Zalsatia.EagleEye
+{
+    public static class EagleEyeAssemblyLoader
+    {
+        private static bool isInterceptingResolves = false;
+        private static string path;
+        public static bool IsInterceptingResolves { get { return isInterceptingResolves; } }
+        public static void InterceptResolves()
+        {
+            path = String.IsNullOrEmpty(path) ? (Path.Combine(Path.GetDirectoryName(Assembly.GetAssembly(typeof(EagleEyeModule)).CodeBase.Replace("file:///", "")), "EagleEye")) : path;
+
+            if (!isInterceptingResolves)
+            {
+                AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
+            }
+        }
+
+        public static void StopInterceptResolves()
+        {
+            if (isInterceptingResolves)
+            {
+                AppDomain.CurrentDomain.AssemblyResolve -= new ResolveEventHandler(CurrentDomain_AssemblyResolve);
+            }
+        }
+
+        private static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
+        {
+            Assembly loadingAssembly = null;
+            string microsystemsFilePath = string.Empty;
+            try
+            {
+                Assembly currentAssembly = Assembly.GetExecutingAssembly();
+                AssemblyName[] referencedAssemblies = currentAssembly.GetReferencedAssemblies();
+                AssemblyName assembly = Array.Find(referencedAssemblies, a => a.Name == args.Name);
+
+                if (assembly != null)
+                {
+                    loadingAssembly = Assembly.LoadFrom(assembly.CodeBase);
+                }
+                else
+                {
+                    microsystemsFilePath = Path.Combine(path, args.Name.Substring(0, args.Name.IndexOf(",")) + ".dll");
+
+                    if (!string.IsNullOrEmpty(microsystemsFilePath) && File.Exists(microsystemsFilePath))
+                    {
+                        loadingAssembly = Assembly.LoadFrom(microsystemsFilePath);
+                    }
+                }
+
+                return loadingAssembly;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+    }
+}
