@@ -11,11 +11,12 @@ namespace Telbeno.Zalsatia.EagleEye
         public static bool IsInterceptingResolves { get { return isInterceptingResolves; } }
         public static void InterceptResolves()
         {
-            path = String.IsNullOrEmpty(path) ? (Path.Combine(Path.GetDirectoryName(Assembly.GetAssembly(typeof(EagleEyeModule)).CodeBase.Replace("file:///", "")), "EagleEye")) : path;
+            path = String.IsNullOrEmpty(path) ? (Path.Combine(Path.GetDirectoryName(new Uri(Assembly.GetAssembly(typeof(EagleEyeAssemblyLoader)).CodeBase).LocalPath), "EagleEye")) : path;
 
             if (!isInterceptingResolves)
             {
                 AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
+                isInterceptingResolves = true;
             }
         }
 
@@ -24,6 +25,7 @@ namespace Telbeno.Zalsatia.EagleEye
             if (isInterceptingResolves)
             {
                 AppDomain.CurrentDomain.AssemblyResolve -= new ResolveEventHandler(CurrentDomain_AssemblyResolve);
+                isInterceptingResolves = false;
             }
         }
 

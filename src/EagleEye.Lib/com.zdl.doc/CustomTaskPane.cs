@@ -8,7 +8,6 @@ namespace Microsoft.Office.Tools
 
     [ComImport]
     [Guid("881b42fd-484d-4494-8500-779de4e4aac1")]
-    [TypeIdentifier]
     public interface CustomTaskPane : IDisposable
     {
         [DispId((int)-2147413111)]

@@ -8,7 +8,6 @@ namespace Microsoft.Office.Tools
     using System.Runtime.InteropServices;
 
     [ComImport]
-    [TypeIdentifier]
     [Guid("c3a84bf1-e95b-4d23-952d-59e35673958e")]
     public interface CustomTaskPaneCollection : IDisposable, IEnumerable<CustomTaskPane>, IEnumerable
     {

@@ -64,6 +64,11 @@ namespace Telbeno.Zalsatia.EagleEye
             _addIn = addIn;
             _customTaskPanes = customTaskPanes;
             _wordApp = wordApp;
+            CustomTaskPanes = customTaskPanes;
+            MicrosystemAddIn = new Microsystems._2010.ThisAddIn(factory);
+            MicrosystemsRibbon = new Microsystems.Ribbon.Ribbon();
+            _addIn.Startup += new EventHandler(AddInStartup);
+            _addIn.Shutdown += new EventHandler(AddInShutdown);
         }
 
         ///<summary>
@@ -74,6 +79,15 @@ namespace Telbeno.Zalsatia.EagleEye
         {
             onAction(control, "LD_Settings");
             return;
+        }
+
+        // Runs a ribbon action of the Microsystems ribbon, as Office does for the control's onAction
+        private void onAction(Office.IRibbonControl control, string action)
+        {
+            MicrosystemsRibbon
+                .GetType()
+                .GetMethod(action)
+                .Invoke(MicrosystemsRibbon, new object[] { control });
         }
 
         // Checks if it is active pane
