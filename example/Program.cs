@@ -28,7 +28,7 @@ namespace Telbeno.Zalsatia.EagleEye.Example
         private static void Run(Host host)
         {
             var eagleEye = Join(host);
-            Console.WriteLine("Microsystems loaded from " + AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "Microsystems").Location);
+            Console.WriteLine("Microsystems loaded from " + host.First(IsMicrosystems).Control.GetType().Assembly.Location);
             Console.WriteLine("IsEagleEyePaneActive: " + eagleEye.IsEagleEyePaneActive);
             Console.WriteLine("ShowSettingsDialog: close the dialog to go on");
             eagleEye.ShowSettingsDialog(new RibbonControl());
@@ -43,7 +43,8 @@ namespace Telbeno.Zalsatia.EagleEye.Example
             Console.WriteLine("Shutdown: Microsystems controls disposed: " + host.All(p => !IsMicrosystems(p) || p.Control.IsDisposed));
         }
 
-        private static bool IsMicrosystems(CustomTaskPane pane)
+        /// <summary>Whether the pane is one of the Microsystems add-in's.</summary>
+        public static bool IsMicrosystems(CustomTaskPane pane)
         {
             return pane.Control.GetType().Assembly.GetName().Name == "Microsystems";
         }
