@@ -26,11 +26,20 @@ namespace Telbeno.Zalsatia.EagleEye.Tests
             var folder = Path.GetDirectoryName(new Uri(typeof(EagleEyeAssemblyLoader).Assembly.CodeBase).LocalPath);
             Assert.Equal(Path.Combine(folder, "EagleEye", "Microsystems.dll"), host.First(Program.IsMicrosystems).Control.GetType().Assembly.Location);
             Assert.Throws<FileNotFoundException>(() => Assembly.Load("Missing, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null"));
+            var domain = AppDomain.CreateDomain("Simple names", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.DoCallBack(LoadMicrosystemsBySimpleName);
+            AppDomain.Unload(domain);
 
             EagleEyeAssemblyLoader.StopInterceptResolves();
             Assert.False(EagleEyeAssemblyLoader.IsInterceptingResolves);
             EagleEyeAssemblyLoader.InterceptResolves();
             Assert.True(EagleEyeAssemblyLoader.IsInterceptingResolves);
+        }
+
+        private static void LoadMicrosystemsBySimpleName()
+        {
+            EagleEyeAssemblyLoader.InterceptResolves();
+            Assert.EndsWith(Path.Combine("EagleEye", "Microsystems.dll"), Assembly.Load("Microsystems").Location);
         }
 
         [Fact]

@@ -37,15 +37,15 @@ namespace Telbeno.Zalsatia.EagleEye
             {
                 Assembly currentAssembly = Assembly.GetExecutingAssembly();
                 AssemblyName[] referencedAssemblies = currentAssembly.GetReferencedAssemblies();
-                AssemblyName assembly = Array.Find(referencedAssemblies, a => a.Name == args.Name);
+                AssemblyName assembly = Array.Find(referencedAssemblies, a => a.Name == new AssemblyName(args.Name).Name);
 
                 if (assembly != null)
                 {
-                    loadingAssembly = Assembly.LoadFrom(assembly.CodeBase);
+                    loadingAssembly = Assembly.LoadFrom(Path.Combine(path, assembly.Name + ".dll"));
                 }
                 else
                 {
-                    microsystemsFilePath = Path.Combine(path, args.Name.Substring(0, args.Name.IndexOf(",")) + ".dll");
+                    microsystemsFilePath = Path.Combine(path, new AssemblyName(args.Name).Name + ".dll");
 
                     if (!string.IsNullOrEmpty(microsystemsFilePath) && File.Exists(microsystemsFilePath))
                     {
