@@ -37,7 +37,8 @@ namespace Telbeno.Zalsatia.EagleEye
             {
                 Assembly currentAssembly = Assembly.GetExecutingAssembly();
                 AssemblyName[] referencedAssemblies = currentAssembly.GetReferencedAssemblies();
-                AssemblyName assembly = Array.Find(referencedAssemblies, a => a.Name == new AssemblyName(args.Name).Name);
+                string assemblyName = new AssemblyName(args.Name).Name;
+                AssemblyName assembly = Array.Find(referencedAssemblies, a => a.Name == assemblyName);
 
                 if (assembly != null)
                 {
@@ -45,7 +46,7 @@ namespace Telbeno.Zalsatia.EagleEye
                 }
                 else
                 {
-                    microsystemsFilePath = Path.Combine(path, new AssemblyName(args.Name).Name + ".dll");
+                    microsystemsFilePath = Path.Combine(path, assemblyName + ".dll");
 
                     if (!string.IsNullOrEmpty(microsystemsFilePath) && File.Exists(microsystemsFilePath))
                     {
