@@ -10,11 +10,11 @@ namespace Microsoft.Office.Tools
     [Guid("881b42fd-484d-4494-8500-779de4e4aac1")]
     public interface CustomTaskPane : IDisposable
     {
-        [DispId((int)-2147413111)]
+        [DispId(-2147413111)]
         UserControl Control { get; }
-        [DispId((int)-2147418110)]
+        [DispId(-2147418110)]
         dynamic Window { get; }
-        [DispId((int)-2147413107)]
+        [DispId(-2147413107)]
         bool Visible { get; set; }
     }
 }

@@ -11,9 +11,9 @@ namespace Microsoft.Office.Tools
     [Guid("c3a84bf1-e95b-4d23-952d-59e35673958e")]
     public interface CustomTaskPaneCollection : IDisposable, IEnumerable<CustomTaskPane>, IEnumerable
     {
-        [DispId((int)-2147417088)]
+        [DispId(-2147417088)]
         int Count { get; }
-        [DispId((int)0)]
+        [DispId(0)]
         CustomTaskPane this[int index] { get; }
     }
 }
